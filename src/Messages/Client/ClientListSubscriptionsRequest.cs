@@ -1,0 +1,16 @@
+using RaldeNor.Attributes;
+using RaldeNor.Extensions;
+using RaldeNor.Model.Messages.Client;
+
+namespace RaldeNor.Model.Messages.Client
+{
+    [Documentation(
+        Description = "Sent by the client in order to list subscriptions by the user, if any.",
+        AvailbleSince = "1.5",
+        KnownResponses = new string[] {
+                "ServerListSubscriptionsResponse|False|Sent by the server in response to a ClientListSubscriptionsRequest message."
+        })]
+    public class ClientListSubscriptionsRequest : ClientMessageBase
+    {
+    }
+}

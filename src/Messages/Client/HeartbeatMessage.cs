@@ -1,0 +1,9 @@
+using RaldeNor.Attributes;
+
+namespace RaldeNor.Model.Messages.Client
+{
+    [Documentation(Description = "Sent by the client in order to let the server know it is still alive and to keep the connection open.", AvailbleSince = "0.6")]
+    public class HeartbeatMessage : ClientMessageBase
+    {
+    }
+}
