@@ -21,5 +21,14 @@ namespace RaldeNor.Model.Enums
             }
             yield break;
         }
+
+        /// <summary>
+        /// True when both are user events or both are channel events, the bits from
+        /// ChannelMetadataUpdated (16) upward.
+        /// </summary>
+        public static bool AreSameTargetType(this EventType self, EventType other)
+        {
+            return (self >= EventType.ChannelMetadataUpdated) == (other >= EventType.ChannelMetadataUpdated);
+        }
     }
 }

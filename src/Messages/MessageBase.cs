@@ -20,6 +20,25 @@ namespace RaldeNor.Model.Messages
         /// </summary>
         public static readonly Version SupportedApiVersion = new Version(1, 7);
 
+        // Version names for attributes, which take only constants
+        public const string API_V_0_4_STR = "0.4";
+        public const string API_V_0_6_STR = "0.6";
+        public const string API_V_0_8_STR = "0.8";
+        public const string API_V_0_10_STR = "0.10";
+        public const string API_V_1_0_STR = "1.0";
+        public const string API_V_1_2_STR = "1.2";
+        public const string API_V_1_3_STR = "1.3";
+        public const string API_V_1_5_STR = "1.5";
+        public const string API_V_1_7_STR = "1.7";
+
+        // Version values for the version gates of the subclasses
+        public static readonly Version API_V_0_5 = new Version(0, 5);
+        public static readonly Version API_V_0_6 = new Version(0, 6);
+        public static readonly Version API_V_0_8 = new Version(0, 8);
+        public static readonly Version API_V_0_10 = new Version(0, 10);
+        public static readonly Version API_V_1_3 = new Version(1, 3);
+        public static readonly Version API_V_1_7 = new Version(1, 7);
+
         public MessageBase() : this(SupportedApiVersion) { }
         
         protected MessageBase(Version apiVersion)

@@ -40,7 +40,7 @@ namespace RaldeNor.Model.Messages.Client
             {
                 throw new ArgumentException("Cannot send text translation request without a valid message id.");
             }
-            if (TranslateTo == Language.NONE)
+            if (TranslateTo == Language.None)
             {
                 throw new ArgumentException("Cannot send text translation request without specifying target language.");
             }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using Version = RaldeNor.Model.CustomTypes.Version;
 
 namespace RaldeNor.Extensions
 {
@@ -25,19 +26,29 @@ namespace RaldeNor.Extensions
         {
             var int32Value = reader.ReadInt32();
 
-            if (!Enum.IsDefined(typeof(E), int32Value) && !Enum.IsDefined(typeof(E), (E)Convert.ChangeType(int32Value, typeof(E))))
+            if (!Enum.IsDefined(typeof(E), int32Value) && !Enum.IsDefined(typeof(E), (E)Enum.ToObject(typeof(E), int32Value)))
             {
                 return default;
             }
 
-            return (E)Convert.ChangeType(int32Value, typeof(E));
+            return (E)Enum.ToObject(typeof(E), int32Value);
         }
 
-        public static string ReadString(this BinaryReader reader, Encoding encoding, bool rawComplete)
+        public static Version ReadCustomVersion(this BinaryReader reader)
+        {
+            return new Version(reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32());
+        }
+
+        public static DateTime ReadDateTime(this BinaryReader reader)
+        {
+            return DateTime.FromBinary(reader.ReadInt64());
+        }
+
+        public static string ReadString(this BinaryReader reader, Encoding encoding, bool nullEncoded = false)
         {
             // The raw form has no prefix, so it consumes everything up to the end of the stream
             // and must be the last field read.
-            if (rawComplete)
+            if (nullEncoded)
             {
                 // Read remainder of the message as string. Used for responding with in-band raw data.
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using Version = RaldeNor.Model.CustomTypes.Version;
 
 namespace RaldeNor.Extensions
 {
@@ -20,9 +21,9 @@ namespace RaldeNor.Extensions
         /// The raw form writes no length or presence flag, so a reader can only recover it by
         /// reading to the end of the stream.
         /// </summary>
-        public static void Write(this BinaryWriter writer, string value, Encoding encoding, bool rawComplete)
+        public static void Write(this BinaryWriter writer, string value, Encoding encoding, bool nullEncoded = false)
         {
-            if (rawComplete)
+            if (nullEncoded)
             {
                 // Write string as is (i.e. all binary data after this should be considered part of the string being written)
                 writer.Write(encoding.GetBytes(value));
@@ -38,6 +39,24 @@ namespace RaldeNor.Extensions
             {
                 writer.Write(false);
             }
+        }
+
+        /// <summary>
+        /// The version header: major, minor and build as three 32-bit integers.
+        /// </summary>
+        public static void Write(this BinaryWriter writer, Version version)
+        {
+            writer.Write(version.Major);
+            writer.Write(version.Minor);
+            writer.Write(version.Build);
+        }
+
+        /// <summary>
+        /// Written as DateTime.ToBinary, which keeps the Kind, so a UTC time is read back as UTC.
+        /// </summary>
+        public static void Write(this BinaryWriter writer, DateTime dateTime)
+        {
+            writer.Write(dateTime.ToBinary());
         }
 
         /// <summary>
