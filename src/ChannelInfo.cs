@@ -76,8 +76,8 @@ namespace RaldeNor.Model
             Name = reader.ReadString(Encoding.UTF8, false);
             IsDefault = reader.ReadBoolean();
             IsMember = reader.ReadBoolean();
-            // Members is cleared before reading so that reusing an instance does not append to a
-            // stale list; Metadata below is not cleared, so entries accumulate on reuse.
+            // Members and Metadata are cleared before reading so that reusing an instance does not
+            // append to a stale list.
             Members.Clear();
 
             var membersCount = reader.ReadInt32();
@@ -97,6 +97,7 @@ namespace RaldeNor.Model
 
             if (ApiVersion >= new CustomTypes.Version(1, 1)) // adding metadata in 1.1
             {
+                Metadata.Clear();
                 var metadataCount = reader.ReadInt32();
                 for (var i = 0; i < metadataCount; i++)
                 {

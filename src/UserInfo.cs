@@ -88,11 +88,10 @@ namespace RaldeNor.Model
 
             if (ApiVersion >= new CustomTypes.Version(0, 8)) // Adding Metadata in 0.8
             {
+                Metadata.Clear();
                 var metadataCount = reader.ReadInt32();
                 for (var i = 0; i < metadataCount; i++)
                 {
-                    // Metadata is appended without clearing, so deserializing twice into one
-                    // instance duplicates entries.
                     Metadata.Add(new MetadataEntry {Key = reader.ReadString(Encoding.UTF8, false), Value = reader.ReadString(Encoding.UTF8, false)});    
                 }
             }

@@ -18,7 +18,7 @@ namespace RaldeNor.Model.Enums
         UserMetadataUpdated = 2,
         UserStatusUpdated = 4,
         UserConnected = 8,
-        UserDisconnected = 9,
+        UserDisconnected = 1,
 
         /// <summary>
         /// Channel events use single bits from 16 upward, so 16 | 32 subscribes to metadata updates

@@ -42,6 +42,10 @@ namespace RaldeNor.Model.Tests
 
             new ClientChatMessageTranslationRequest { TranslateMessageId = Guid.NewGuid(), TranslateTo = Language.French }.Validate();
             Assert.Throws<ArgumentException>(() => new ClientChatMessageTranslationRequest { TranslateMessageId = Guid.NewGuid(), TranslateTo = Language.None }.Validate());
+            Assert.Throws<ArgumentException>(() => new ClientChatMessageTranslationRequest { TranslateTo = Language.French }.Validate());
+
+            new ClientChatMessageTtsRequest { TtsMessageId = Guid.NewGuid() }.Validate();
+            Assert.Throws<ArgumentException>(() => new ClientChatMessageTtsRequest().Validate());
         }
 
         [Fact]

@@ -58,6 +58,7 @@ namespace RaldeNor.Model.Tests
 
             Assert.Equal(new[] { EventType.ChannelMetadataUpdated, EventType.UserJoinedChannel }, combined.GetFlags().ToArray());
             Assert.Equal(new[] { EventType.Unknown, EventType.ChannelMetadataUpdated, EventType.UserJoinedChannel }, combined.GetFlags(includeUnknown: true).ToArray());
+            Assert.Equal(new[] { EventType.UserDisconnected }, EventType.UserDisconnected.GetFlags().ToArray());
         }
     }
 }

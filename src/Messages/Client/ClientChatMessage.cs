@@ -75,6 +75,7 @@ namespace RaldeNor.Model.Messages.Client
 
             if (ApiVersion >= new Version(1, 7))
             {
+                Metadata.Clear();
                 var numEntries = reader.ReadInt32();
                 for (int i = 0; i < numEntries; ++i)
                 {

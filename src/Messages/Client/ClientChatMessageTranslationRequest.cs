@@ -36,7 +36,7 @@ namespace RaldeNor.Model.Messages.Client
 
         public override void Validate()
         {
-            if (MessageId == Guid.Empty)
+            if (TranslateMessageId == Guid.Empty)
             {
                 throw new ArgumentException("Cannot send text translation request without a valid message id.");
             }

@@ -65,10 +65,10 @@ namespace RaldeNor.Model.Messages.Client
             base.SerializeInternal(writer);
         }
 
-        // Metadata is not cleared first, so reading into an instance that already has entries
-        // appends to them. The count is not bounded here.
+        // The count is not bounded here.
         protected override void DeserializeInternal(BinaryReader reader)
         {
+            Metadata.Clear();
             int playerPropsCount = reader.ReadInt32();
 
             for (int i = 0; i < playerPropsCount; i++)
@@ -111,8 +111,11 @@ namespace RaldeNor.Model.Messages.Client
                     throw new ArgumentException("Invalid payload. Metadata key cannot be longer than 128 characters");
                 }
 
-                // A null Value would throw NullReferenceException here rather than
-                // ArgumentException.
+                if (metadataEntry.Value == null)
+                {
+                    throw new ArgumentException("Invalid payload. Metadata value cannot be null");
+                }
+
                 if (metadataEntry.Value.Length > 1024)
                 {
                     throw new ArgumentException("Invalid payload. Metadata value cannot be longer than 1024 characters");

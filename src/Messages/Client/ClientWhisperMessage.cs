@@ -65,6 +65,7 @@ namespace RaldeNor.Model.Messages.Client
 
             if (ApiVersion >= new Version(1, 3))
             {
+                Metadata.Clear();
                 var count = reader.ReadInt32();
 
                 for (var i = 0; i < count; i++)
@@ -123,6 +124,11 @@ namespace RaldeNor.Model.Messages.Client
                     if (entry.Key.Length > 128)
                     {
                         throw new ArgumentException("Invalid payload. Metadata key cannot be longer than 128 characters");
+                    }
+
+                    if (entry.Value == null)
+                    {
+                        throw new ArgumentException("Invalid payload. Metadata value cannot be null");
                     }
 
                     if (entry.Value.Length > 1024)

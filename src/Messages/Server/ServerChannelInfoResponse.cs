@@ -83,10 +83,10 @@ namespace RaldeNor.Model.Messages.Server
 
             if (ApiVersion >= new Version(1, 1)) // adding metadata in 1.1
             {
+                Metadata.Clear();
                 var metadataCount = reader.ReadInt32();
                 for (var i = 0; i < metadataCount; i++)
                 {
-                    // Metadata is not cleared first, unlike Users, so reuse appends entries.
                     Metadata.Add(new MetadataEntry { Key = reader.ReadString(Encoding.UTF8, false), Value = reader.ReadString(Encoding.UTF8, false) });
                 }
             }

@@ -99,6 +99,7 @@ namespace RaldeNor.Model.Messages.Server
             
             if (ApiVersion >= new Version(1, 7)) // Adding Metadata in 1.7
             {
+                Metadata.Clear();
                 var metadataCount = reader.ReadInt32();
                 for (var i = 0; i < metadataCount; i++)
                 {

@@ -142,8 +142,7 @@ namespace RaldeNor.Model.Messages.Server
 
             if (ApiVersion >= API_V_0_8)
             {
-                // The entries are appended to the existing list, which starts empty on a new
-                // instance; a second deserialize into the same object would duplicate them.
+                Metadata.Clear();
                 var mdCount = reader.ReadInt32();
                 for (int i = 0; i < mdCount; ++i)
                 {

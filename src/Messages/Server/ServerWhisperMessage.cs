@@ -177,7 +177,7 @@ namespace RaldeNor.Model.Messages.Server
 
             if (ApiVersion >= API_V_1_3)
             {
-                // Metadata entries are appended to the current list.
+                Metadata.Clear();
                 var mdCount = reader.ReadInt32();
                 for (int i = 0; i < mdCount; ++i)
                 {
