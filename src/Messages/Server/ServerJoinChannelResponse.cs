@@ -37,6 +37,8 @@ namespace RaldeNor.Model.Messages.Server
             {
                 writer.Write(IsSilenced);
             }
+
+            base.SerializeInternal(writer);
         }
 
         protected override void DeserializeInternal(BinaryReader reader)
@@ -51,6 +53,8 @@ namespace RaldeNor.Model.Messages.Server
             {
                 IsSilenced = reader.ReadBoolean();
             }
+
+            base.DeserializeInternal(reader);
         }
 
         protected override void MigrateToInternal(CustomTypes.Version targetApiVersion)
