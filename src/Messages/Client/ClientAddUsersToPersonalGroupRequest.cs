@@ -32,9 +32,9 @@ namespace RaldeNor.Model.Messages.Client
             writer.Write(OtherUserIds.Count);
             foreach (var userId in OtherUserIds)
             {
-                writer.Write(userId, Encoding.UTF8, nullEncoded: false);
+                writer.Write(userId, Encoding.UTF8, rawComplete: false);
             }
-            writer.Write(GroupMoniker, Encoding.UTF8, nullEncoded: false);
+            writer.Write(GroupMoniker, Encoding.UTF8, rawComplete: false);
 
             base.SerializeInternal(writer);
         }
@@ -49,9 +49,9 @@ namespace RaldeNor.Model.Messages.Client
             }
             for (int i = 0; i < numUsers; i++)
             {
-                OtherUserIds.Add(reader.ReadString(Encoding.UTF8, nullEncoded: false));
+                OtherUserIds.Add(reader.ReadString(Encoding.UTF8, rawComplete: false));
             }
-            GroupMoniker = reader.ReadString(Encoding.UTF8, nullEncoded: false);
+            GroupMoniker = reader.ReadString(Encoding.UTF8, rawComplete: false);
 
             base.DeserializeInternal(reader);
         }

@@ -34,8 +34,8 @@ namespace RaldeNor.Model.Messages.Client
 
         protected override void SerializeInternal(BinaryWriter writer)
         {
-            writer.Write(ChannelName, Encoding.UTF8, nullEncoded: false);
-            writer.Write(Content, Encoding.UTF8, nullEncoded: false);
+            writer.Write(ChannelName, Encoding.UTF8, rawComplete: false);
+            writer.Write(Content, Encoding.UTF8, rawComplete: false);
             if (ApiVersion.Major == 0 && ApiVersion.Minor < 4)
             {
                 writer.Write(Guid.Empty);
@@ -46,8 +46,8 @@ namespace RaldeNor.Model.Messages.Client
                 writer.Write(Metadata.Count);
                 foreach (var entry in Metadata)
                 {
-                    writer.Write(entry.Key, Encoding.UTF8, nullEncoded: false);
-                    writer.Write(entry.Value, Encoding.UTF8, nullEncoded: false);
+                    writer.Write(entry.Key, Encoding.UTF8, rawComplete: false);
+                    writer.Write(entry.Value, Encoding.UTF8, rawComplete: false);
                 }
 
                 if (ScheduleSendAt.HasValue)
@@ -66,8 +66,8 @@ namespace RaldeNor.Model.Messages.Client
 
         protected override void DeserializeInternal(BinaryReader reader)
         {
-            ChannelName = reader.ReadString(Encoding.UTF8, nullEncoded: false);
-            Content = reader.ReadString(Encoding.UTF8, nullEncoded: false);
+            ChannelName = reader.ReadString(Encoding.UTF8, rawComplete: false);
+            Content = reader.ReadString(Encoding.UTF8, rawComplete: false);
             if (ApiVersion.Major == 0 && ApiVersion.Minor < 4)
             {
                 reader.ReadGuid();
@@ -81,8 +81,8 @@ namespace RaldeNor.Model.Messages.Client
                 {
                     Metadata.Add(new MetadataEntry
                     {
-                        Key = reader.ReadString(Encoding.UTF8, nullEncoded: false),
-                        Value = reader.ReadString(Encoding.UTF8, nullEncoded: false)
+                        Key = reader.ReadString(Encoding.UTF8, rawComplete: false),
+                        Value = reader.ReadString(Encoding.UTF8, rawComplete: false)
                     });
                 }
 

@@ -22,16 +22,16 @@ namespace RaldeNor.Model.Messages.Client
 
         protected override void SerializeInternal(BinaryWriter writer)
         {
-            writer.Write(Topic, Encoding.UTF8, nullEncoded: false);
-            writer.Write(Message, Encoding.UTF8, nullEncoded: false);
+            writer.Write(Topic, Encoding.UTF8, rawComplete: false);
+            writer.Write(Message, Encoding.UTF8, rawComplete: false);
 
             base.SerializeInternal(writer);
         }
 
         protected override void DeserializeInternal(BinaryReader reader)
         {
-            Topic = reader.ReadString(Encoding.UTF8, nullEncoded: false);
-            Message = reader.ReadString(Encoding.UTF8, nullEncoded: false);
+            Topic = reader.ReadString(Encoding.UTF8, rawComplete: false);
+            Message = reader.ReadString(Encoding.UTF8, rawComplete: false);
 
             base.DeserializeInternal(reader);
         }

@@ -19,14 +19,14 @@ namespace RaldeNor.Model.Messages.Client
 
         protected override void SerializeInternal(BinaryWriter writer)
         {
-            writer.Write(SupportTicketId, Encoding.UTF8, nullEncoded: false);
+            writer.Write(SupportTicketId, Encoding.UTF8, rawComplete: false);
 
             base.SerializeInternal(writer);
         }
 
         protected override void DeserializeInternal(BinaryReader reader)
         {
-            SupportTicketId = reader.ReadString(Encoding.UTF8, nullEncoded: false);
+            SupportTicketId = reader.ReadString(Encoding.UTF8, rawComplete: false);
 
             base.DeserializeInternal(reader);
         }

@@ -44,11 +44,11 @@ namespace RaldeNor.Extensions
             return DateTime.FromBinary(reader.ReadInt64());
         }
 
-        public static string ReadString(this BinaryReader reader, Encoding encoding, bool nullEncoded = false)
+        public static string ReadString(this BinaryReader reader, Encoding encoding, bool rawComplete = false)
         {
             // The raw form has no prefix, so it consumes everything up to the end of the stream
             // and must be the last field read.
-            if (nullEncoded)
+            if (rawComplete)
             {
                 // Read remainder of the message as string. Used for responding with in-band raw data.
 

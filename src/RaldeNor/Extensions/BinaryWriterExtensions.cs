@@ -21,9 +21,9 @@ namespace RaldeNor.Extensions
         /// The raw form writes no length or presence flag, so a reader can only recover it by
         /// reading to the end of the stream.
         /// </summary>
-        public static void Write(this BinaryWriter writer, string value, Encoding encoding, bool nullEncoded = false)
+        public static void Write(this BinaryWriter writer, string value, Encoding encoding, bool rawComplete = false)
         {
-            if (nullEncoded)
+            if (rawComplete)
             {
                 // Write string as is (i.e. all binary data after this should be considered part of the string being written)
                 writer.Write(encoding.GetBytes(value));
