@@ -69,9 +69,9 @@ namespace RaldeNor.Model.Messages.Client
         protected override void DeserializeInternal(BinaryReader reader)
         {
             Metadata.Clear();
-            int playerPropsCount = reader.ReadInt32();
+            int metadataCount = reader.ReadInt32();
 
-            for (int i = 0; i < playerPropsCount; i++)
+            for (int i = 0; i < metadataCount; i++)
             {
                 Metadata.Add(new MetadataEntry() { Key = reader.ReadString(Encoding.UTF8, false), Value = reader.ReadString(Encoding.UTF8, false) });
             }
