@@ -45,14 +45,14 @@ namespace RaldeNor.Model
             writer.Write(Name ?? "UNKNOWN", Encoding.UTF8, false);
             writer.Write(DisplayId ?? "UNKNOWN", Encoding.UTF8, false);
             
-            if (ApiVersion >= new CustomTypes.Version(0, 6)) //Adding UserType in 0.6
+            if (ApiVersion >= API_V_0_6) //Adding UserType in 0.6
             {
                 // UserType is sent as its enum name, not its number; renaming a member breaks
                 // Enum.Parse on the receiving side, which throws on an unknown name.
                 writer.Write(UserType.ToString(), Encoding.UTF8, false);
             }
 
-            if (ApiVersion >= new CustomTypes.Version(0, 8)) // Adding Metadata in 0.8
+            if (ApiVersion >= API_V_0_8) // Adding Metadata in 0.8
             {
                 writer.Write(Metadata.Count);
                 foreach (var data in Metadata)
@@ -64,12 +64,12 @@ namespace RaldeNor.Model
             
             // Each added field is appended at the end under its own version check, so older
             // readers stop before fields they do not know.
-            if (ApiVersion >= new CustomTypes.Version(0, 10)) // Adding LastSeen in 0.10
+            if (ApiVersion >= API_V_0_10) // Adding LastSeen in 0.10
             {
                 writer.Write(LastSeen);
             }
             
-            if (ApiVersion >= new CustomTypes.Version(1, 7)) // Adding IsOnline in 1.7
+            if (ApiVersion >= API_V_1_7) // Adding IsOnline in 1.7
             {
                 writer.Write(IsOnline);
             }
@@ -81,12 +81,12 @@ namespace RaldeNor.Model
             Name = reader.ReadString(Encoding.UTF8, false);
             DisplayId = reader.ReadString(Encoding.UTF8, false);
 
-            if (ApiVersion >= new CustomTypes.Version(0, 6)) //Adding UserType in 0.6
+            if (ApiVersion >= API_V_0_6) //Adding UserType in 0.6
             {
                 UserType = (UserType) Enum.Parse(typeof(UserType), reader.ReadString(Encoding.UTF8, false));
             }
 
-            if (ApiVersion >= new CustomTypes.Version(0, 8)) // Adding Metadata in 0.8
+            if (ApiVersion >= API_V_0_8) // Adding Metadata in 0.8
             {
                 Metadata.Clear();
                 var metadataCount = reader.ReadInt32();
@@ -96,12 +96,12 @@ namespace RaldeNor.Model
                 }
             }
             
-            if (ApiVersion >= new CustomTypes.Version(0, 10)) // Adding LastSeen in 0.10
+            if (ApiVersion >= API_V_0_10) // Adding LastSeen in 0.10
             {
                 LastSeen = reader.ReadDateTime();
             }            
             
-            if (ApiVersion >= new CustomTypes.Version(1, 7)) // Adding IsOnline in 1.7
+            if (ApiVersion >= API_V_1_7) // Adding IsOnline in 1.7
             {
                 IsOnline = reader.ReadBoolean();
             }

@@ -3,7 +3,6 @@ using RaldeNor.Extensions;
 using RaldeNor.Model.CustomTypes;
 using System;
 using System.IO;
-using Version = RaldeNor.Model.CustomTypes.Version;
 
 namespace RaldeNor.Model.Messages.Client
 {
@@ -39,7 +38,7 @@ namespace RaldeNor.Model.Messages.Client
         protected override void DeserializeInternal(BinaryReader reader)
         {
             ChannelName = reader.ReadString();
-            if (ApiVersion >= new Version(0, 8))
+            if (ApiVersion >= API_V_0_8)
             {
                 MaxMessages = reader.ReadInt32();
                 MessagesOlderThan = reader.ReadDateTime();

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Version = RaldeNor.Model.CustomTypes.Version;
 
 namespace RaldeNor.Model.Messages.Client
 {
@@ -41,7 +40,7 @@ namespace RaldeNor.Model.Messages.Client
                 writer.Write(Guid.Empty);
             }
 
-            if (ApiVersion >= new Version(1, 7))
+            if (ApiVersion >= API_V_1_7)
             {
                 writer.Write(Metadata.Count);
                 foreach (var entry in Metadata)
@@ -73,7 +72,7 @@ namespace RaldeNor.Model.Messages.Client
                 reader.ReadGuid();
             }
 
-            if (ApiVersion >= new Version(1, 7))
+            if (ApiVersion >= API_V_1_7)
             {
                 Metadata.Clear();
                 var numEntries = reader.ReadInt32();

@@ -3,7 +3,6 @@ using RaldeNor.Extensions;
 using RaldeNor.Model.CustomTypes;
 using System;
 using System.IO;
-using Version = RaldeNor.Model.CustomTypes.Version;
 
 namespace RaldeNor.Model.Messages.Client
 {
@@ -24,7 +23,7 @@ namespace RaldeNor.Model.Messages.Client
         protected override void SerializeInternal(BinaryWriter writer)
         {
             writer.Write(ChannelExpiration);
-            if (ApiVersion >= new Version(1, 3))
+            if (ApiVersion >= API_V_1_3)
             {
                 writer.Write(AutoJoinChannel);
             }
@@ -35,7 +34,7 @@ namespace RaldeNor.Model.Messages.Client
         protected override void DeserializeInternal(BinaryReader reader)
         {
             ChannelExpiration = reader.ReadDateTime();
-            if (ApiVersion >= new Version(1, 3))
+            if (ApiVersion >= API_V_1_3)
             {
                 AutoJoinChannel = reader.ReadBoolean();
             }

@@ -35,7 +35,7 @@ namespace RaldeNor.Model.Messages.Client
             writer.Write(UserDisplayId ?? "", Encoding.UTF8, false);
             // GroupMoniker is on the wire only from API 1.5 on. The read side must apply the same
             // check, or the base fields that follow will shift.
-            if (ApiVersion >= "1.5")
+            if (ApiVersion >= API_V_1_5_STR)
             {
                 writer.Write(GroupMoniker ?? "", Encoding.UTF8, false);
             }
@@ -47,7 +47,7 @@ namespace RaldeNor.Model.Messages.Client
         protected override void DeserializeInternal(BinaryReader reader)
         {
             UserDisplayId = reader.ReadString(Encoding.UTF8, false);
-            if (ApiVersion >= "1.5")
+            if (ApiVersion >= API_V_1_5_STR)
             {
                 GroupMoniker = reader.ReadString(Encoding.UTF8, false);
             }

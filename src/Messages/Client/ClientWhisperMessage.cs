@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Version = RaldeNor.Model.CustomTypes.Version;
 
 namespace RaldeNor.Model.Messages.Client
 {
@@ -32,7 +31,7 @@ namespace RaldeNor.Model.Messages.Client
             writer.Write(Recipient, Encoding.UTF8);
             writer.Write(Content, Encoding.UTF8);
 
-            if (ApiVersion >= new Version(1, 3))
+            if (ApiVersion >= API_V_1_3)
             {
                 writer.Write(Metadata.Count);
 
@@ -43,7 +42,7 @@ namespace RaldeNor.Model.Messages.Client
                 }
             }
 
-            if (ApiVersion >= new Version(1, 7))
+            if (ApiVersion >= API_V_1_7)
             {
                 if (ScheduleSendAt.HasValue)
                 {
@@ -63,7 +62,7 @@ namespace RaldeNor.Model.Messages.Client
             Recipient = reader.ReadString(Encoding.UTF8);
             Content = reader.ReadString(Encoding.UTF8);
 
-            if (ApiVersion >= new Version(1, 3))
+            if (ApiVersion >= API_V_1_3)
             {
                 Metadata.Clear();
                 var count = reader.ReadInt32();
@@ -78,7 +77,7 @@ namespace RaldeNor.Model.Messages.Client
                 }
             }
 
-            if (ApiVersion >= new Version(1, 7))
+            if (ApiVersion >= API_V_1_7)
             {
                 var hasScheduledSend = reader.ReadBoolean();
                 if (hasScheduledSend)
@@ -107,7 +106,7 @@ namespace RaldeNor.Model.Messages.Client
                 throw new ArgumentException("Cannot send client chat message with payload larger than 1024 characters");
             }
 
-            if (ApiVersion >= new Version(1, 3))
+            if (ApiVersion >= API_V_1_3)
             {
                 if (Metadata == null)
                 {

@@ -55,7 +55,7 @@ namespace RaldeNor.Model.Messages.Server
 
             // Success and FailureReason arrive together from 1.3; FailureReason is sent as empty
             // when null. Before 1.3 Success keeps its default of true on the reader.
-            if (ApiVersion >= new Version(1, 3))
+            if (ApiVersion >= API_V_1_3)
             {
                 writer.Write(Success);
                 // A null FailureReason is sent as an empty string, so the reader gets "" rather
@@ -91,7 +91,7 @@ namespace RaldeNor.Model.Messages.Server
                 }
             }
 
-            if (ApiVersion >= new Version(1, 3))
+            if (ApiVersion >= API_V_1_3)
             {
                 Success = reader.ReadBoolean();
                 FailureReason = reader.ReadString(Encoding.UTF8, false);

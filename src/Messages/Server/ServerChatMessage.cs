@@ -67,7 +67,7 @@ namespace RaldeNor.Model.Messages.Server
                 writer.Write(MessageId);
             }
 
-            if (ApiVersion >= new Version(1, 7)) // Adding Metadata in 1.7
+            if (ApiVersion >= API_V_1_7) // Adding Metadata in 1.7
             {
                 writer.Write(Metadata.Count);
                 foreach (var data in Metadata)
@@ -97,7 +97,7 @@ namespace RaldeNor.Model.Messages.Server
                 MessageId = reader.ReadGuid();
             } 
             
-            if (ApiVersion >= new Version(1, 7)) // Adding Metadata in 1.7
+            if (ApiVersion >= API_V_1_7) // Adding Metadata in 1.7
             {
                 Metadata.Clear();
                 var metadataCount = reader.ReadInt32();
