@@ -21,7 +21,7 @@ namespace RaldeNor.Model
         [Documentation(Description = "A flag designating if the user is a member of the channel.")]
         public bool IsMember { get; set; }
         
-        [Documentation(Description = "A flag designating if the user is silenced in the channel (read-only).", AvailbleSince = "0.6")]
+        [Documentation(Description = "A flag designating if the user is silenced in the channel (read-only).", AvailbleSince = API_V_0_6_STR)]
         public bool IsSilenced { get; set; }
         
         [Documentation(Description = "A list of members in the channel")]

@@ -22,16 +22,16 @@ namespace RaldeNor.Model
         [Documentation(Description = "The DisplayId of the user. Used to address private messages.")]
         public string DisplayId { get; set; }
         
-        [Documentation(Description = "The type of user this information pertains to", AvailbleSince = "0.6")]
+        [Documentation(Description = "The type of user this information pertains to", AvailbleSince = API_V_0_6_STR)]
         public UserType UserType { get; set; }
         
-        [Documentation(Description = "Metadata attached to the user. This is a list of key-value pairs and is populated by the developer.", AvailbleSince = "0.8")]
+        [Documentation(Description = "Metadata attached to the user. This is a list of key-value pairs and is populated by the developer.", AvailbleSince = API_V_0_8_STR)]
         public List<MetadataEntry> Metadata { get; set; } = new List<MetadataEntry>();
         
-        [Documentation(Description = "A timestamp signifying when the user was last active. This is updated by the server on any user activity and is given in UTC.", AvailbleSince = "0.10")]
+        [Documentation(Description = "A timestamp signifying when the user was last active. This is updated by the server on any user activity and is given in UTC.", AvailbleSince = API_V_0_10_STR)]
         public DateTime LastSeen { get; set; } = DateTime.UtcNow;
         
-        [Documentation(Description = "If the request was successful, this field will contain a flag indicating if the user is currently online", IsRequired = false, AvailbleSince = "1.7")]
+        [Documentation(Description = "If the request was successful, this field will contain a flag indicating if the user is currently online", IsRequired = false, AvailbleSince = API_V_1_7_STR)]
         public bool IsOnline { get; set; }
 
         /// <summary>

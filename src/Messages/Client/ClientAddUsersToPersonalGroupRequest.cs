@@ -11,7 +11,7 @@ namespace RaldeNor.Model.Messages.Client
 {
     [Documentation(
         Description = "Sent by the client in order to add users to a personal group. If the group does not exist, it will be created automatically.",
-        AvailbleSince = "1.5",
+        AvailbleSince = API_V_1_5_STR,
         KnownResponses = new string[] {
                 "ServerAddUsersToPersonalGroupResponse|False|Sent by the server in response to a ClientAddUsersToPersonalGroupRequest message."
         })]

@@ -8,16 +8,16 @@ using Version = RaldeNor.Model.CustomTypes.Version;
 namespace RaldeNor.Model.Messages.Client
 {
     [Documentation(Description = "Sent by the client when requesting history on entries in a given channel, by name and by page",
-        AvailbleSince = "1.2")]
+        AvailbleSince = API_V_1_2_STR)]
     public class ClientChannelHistoryPagedRequest : ClientMessageBase
     {
         [Documentation(Description = "The name of the channel for which to fetch history",
-            AvailbleSince = "1.2")]
+            AvailbleSince = API_V_1_2_STR)]
         public String ChannelName { get; set; }
 
         [Documentation(Description = "When looking up older messages than the latest page, use this key from the previous lookup result to query the next page.",
             IsRequired = false,
-            AvailbleSince = "1.2")]
+            AvailbleSince = API_V_1_2_STR)]
         public Guid? PageKey { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

@@ -20,7 +20,7 @@ namespace RaldeNor.Model.Messages.Client
 
         [Documentation(
             Description = "Only include messages older than this timestamp (in UTC). Used to fetch older batches of messages from channel history.",
-            AvailbleSince = "0.4")]
+            AvailbleSince = API_V_0_4_STR)]
         public DateTime MessagesOlderThan { get; set; } = DateTime.UtcNow.AddDays(1);
 
         protected override void SerializeInternal(BinaryWriter writer)

@@ -17,7 +17,7 @@ namespace RaldeNor.Model.Messages.Client
 
         [Documentation(
             Description = "Metadata attached to the message. This is a list of key-value pairs and can be populated by the client and server side alike.",
-            AvailbleSince = "1.7")]
+            AvailbleSince = API_V_1_7_STR)]
         public List<MetadataEntry> Metadata { get; set; } = new List<MetadataEntry>();
 
         [Documentation(Description = "Name of the recipient channel")]
@@ -28,7 +28,7 @@ namespace RaldeNor.Model.Messages.Client
 
         [Documentation(
             Description = "If set, the message will be scheduled to be sent at the specified time. The time is given in UTC and must be in the future. If not set, the message will be sent immediately.",
-            AvailbleSince = "1.7")]
+            AvailbleSince = API_V_1_7_STR)]
         public DateTime? ScheduleSendAt { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

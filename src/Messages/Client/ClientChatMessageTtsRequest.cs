@@ -7,7 +7,7 @@ using System.IO;
 namespace RaldeNor.Model.Messages.Client
 {
     [Documentation(Description = "Sent by the client in order to request text to speech generation on a given message, by id",
-        AvailbleSince = "1.0")]
+        AvailbleSince = API_V_1_0_STR)]
     public class ClientChatMessageTtsRequest : ClientMessageBase
     {
         [Documentation(Description = "The unique id (Guid) identifying the message for which text-to-speech generation should be run",

@@ -7,16 +7,16 @@ using System.Text;
 namespace RaldeNor.Model.Messages.Client
 {
     [Documentation(Description = "Sent by the client in order to request a new support ticket be opened on behalf of the user",
-        AvailbleSince = "1.0")]
+        AvailbleSince = API_V_1_0_STR)]
     public class ClientCreateSupportTicketRequest : ClientMessageBase
     {
         [Documentation(Description = "A topic describing the issue. This value is optional if and only if Message is instead defined.",
-            AvailbleSince = "1.0",
+            AvailbleSince = API_V_1_0_STR,
             IsRequired = false)]
         public string Topic { get; set; }
 
         [Documentation(Description = "A message describing the issue in more detail. This value is optional if and only if Topic is instead defined.",
-            AvailbleSince = "1.0",
+            AvailbleSince = API_V_1_0_STR,
             IsRequired = false)]
         public string Message { get; set; }
 

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace RaldeNor.Model.Messages.Client
 {
-    [Documentation(Description = "Sent by the client in order to delete an a whisper message they themselves sent.", AvailbleSince = "0.6",
+    [Documentation(Description = "Sent by the client in order to delete an a whisper message they themselves sent.", AvailbleSince = API_V_0_6_STR,
     KnownResponses = new string[] {
                 "ServerDeleteWhisperMessageResponse|False|Sent by the server in response to the request, indicating the result"
     })]

@@ -16,7 +16,7 @@ namespace RaldeNor.Model.Messages.Client
         public DateTime ChannelExpiration { get; set; } = DateTime.Parse("2050-01-01");
 
         [Documentation(Description = "Defines whether the client should automatically join the channel after it has been created, when successful.",
-            AvailbleSince = "1.3",
+            AvailbleSince = API_V_1_3_STR,
             IsRequired = false)]
         public bool AutoJoinChannel { get; set; } = true;
 

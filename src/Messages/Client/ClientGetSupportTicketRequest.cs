@@ -7,14 +7,14 @@ using System.Text;
 namespace RaldeNor.Model.Messages.Client
 {
     [Documentation(Description = "Sent by the client in order to request information about an existing support ticket, by id",
-        AvailbleSince = "1.0",
+        AvailbleSince = API_V_1_0_STR,
         KnownResponses = new string[] {
             "ServerGetSupportTicketResponse|False|Sent by the server in response to the request, containing the result of the request"
         })]
     public class ClientGetSupportTicketRequest : ClientMessageBase
     {
         [Documentation(Description = "The unique id identifying the support ticket to fetch",
-            AvailbleSince = "1.0")]
+            AvailbleSince = API_V_1_0_STR)]
         public string SupportTicketId { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

@@ -6,7 +6,7 @@ namespace RaldeNor.Model.Messages.Client
 {
     [Documentation(
         Description = "Sent by the client in order to list all personal groups owned by the user, if any.",
-        AvailbleSince = "1.5",
+        AvailbleSince = API_V_1_5_STR,
         KnownResponses = new string[] {
                 "ServerListPersonalGroupNamesResponse|False|Sent by the server in response to a ClientListPersonalGroupNamesRequest message."
         })]

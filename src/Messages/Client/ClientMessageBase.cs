@@ -13,7 +13,7 @@ namespace RaldeNor.Model.Messages.Client
         public Guid MessageId { get; set; } = Guid.NewGuid();
 
         [Documentation(Description = "Whether to have the client request an acknowledgement of the message. If true, the server will send a ServerAck back to the client, with the same MessageId as the original message.",
-            AvailbleSince = "0.4")]
+            AvailbleSince = API_V_0_4_STR)]
         public bool IsAckRequested { get; set; } = true;
 
         protected override void SerializeInternal(BinaryWriter writer)

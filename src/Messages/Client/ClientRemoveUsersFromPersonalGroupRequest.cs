@@ -14,7 +14,7 @@ namespace RaldeNor.Model.Messages.Client
     /// the group moniker. Upon login, the client will receive a list of personal groups it is registered with.
     /// </summary>
     [Documentation(Description = "Sent by the client in order to remove users from a personal group. Once a group is emptied, it will be automatically removed.",
-        AvailbleSince = "1.5", KnownResponses = new [] {
+        AvailbleSince = API_V_1_5_STR, KnownResponses = new [] {
         "ServerRemoveUsersFromPersonalGroupResponse|False|Sent by the server in response to a ClientRemoveUsersFromPersonalGroupRequest message." }
     )]
     public class ClientRemoveUsersFromPersonalGroupRequest : ClientMessageBase

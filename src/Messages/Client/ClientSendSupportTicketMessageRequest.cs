@@ -6,14 +6,14 @@ using RaldeNor.Extensions;
 
 namespace RaldeNor.Model.Messages.Client
 {
-    [Documentation(Description = "Sent by the client when responding to an ongoing conversation in a support ticket.", AvailbleSince = "1.0")]
+    [Documentation(Description = "Sent by the client when responding to an ongoing conversation in a support ticket.", AvailbleSince = API_V_1_0_STR)]
     public class ClientSendSupportTicketMessageRequest : ClientMessageBase
     {
         #region Body
-        [Documentation(Description = "The unique id of the support ticket to respond to.", AvailbleSince = "1.0")]
+        [Documentation(Description = "The unique id of the support ticket to respond to.", AvailbleSince = API_V_1_0_STR)]
         public string SupportTicketId { get; set; }
 
-        [Documentation(Description = "The message to send.", AvailbleSince = "1.0")]
+        [Documentation(Description = "The message to send.", AvailbleSince = API_V_1_0_STR)]
         public string Message { get; set; }
 
         /// <summary>

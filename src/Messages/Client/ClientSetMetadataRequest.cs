@@ -20,7 +20,7 @@ namespace RaldeNor.Model.Messages.Client
         Description = "Used to attach metadata key-value pairs either to the user that sends the request, or to a channel by name. When attached to a user, this metadata will be passed along with every chat and whisper message the user sends through the service. Be mindful " +
         "of the amount of data you attach, as this will utilize additional network traffic, scaling linearly - O(n) - with number of recipients. When attached to a channel, it will be passed along with any ChannelInfo in a client receives for the given channel. Metadata " +
         "entries are expected to be exhaustive, meaning that if you remove a previously existing key-value-pair from the list in the request, it will be removed from the user or channel. Similarly, sending a request with an empty list will clear all metadata on the user or channel.",
-        AvailbleSince = "0.8",
+        AvailbleSince = API_V_0_8_STR,
         KnownResponses = new [] {
         "ServerSetMetadataResponse|False|Sent by the server in response to this request, indicating the result of the request to update the metadata"
         }
@@ -28,7 +28,7 @@ namespace RaldeNor.Model.Messages.Client
     public class ClientSetMetadataRequest : ClientMessageBase
     {
         [Documentation(
-            AvailbleSince = "0.8",
+            AvailbleSince = API_V_0_8_STR,
             Description = "List of MetaDataEntry entries, each containing a key-value-pair of metadata to attach to the user. The key must be unique, and the value must be a string. The key must be less than or equal to 128 characters, and the value must be less than or equal to 1024 characters."
         )]
         public List<MetadataEntry> Metadata { get; set; } = new List<MetadataEntry>();

@@ -13,7 +13,7 @@ namespace RaldeNor.Model.Messages.Client
     /// Subscriptions must be renewed when the client reconnects as they may expire at some point after a client disconnects.
     /// </summary>
     [Documentation(Description = "Sent by the client in order to subscribe to events of different types, on different targets. Subscriptions must be renewed when the client reconnects as they may expire at some point after a client disconnects.",
-        AvailbleSince = "1.5", KnownResponses = new [] {
+        AvailbleSince = API_V_1_5_STR, KnownResponses = new [] {
         "ServerSubscribeEventResponse|False|Sent by the server in response to a ClientSubscribeEventRequest message" }
     )]
     public class ClientSubscribeEventRequest : ClientMessageBase

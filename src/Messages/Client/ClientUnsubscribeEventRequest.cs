@@ -12,7 +12,7 @@ namespace RaldeNor.Model.Messages.Client
     /// Sent by the client in order to unsubscribe from events of different types, on different targets.
     /// </summary>
     [Documentation(Description = "Sent by the client in order to un subscribe to events of different types, on different targets.",
-        AvailbleSince = "1.5", KnownResponses = new [] {
+        AvailbleSince = API_V_1_5_STR, KnownResponses = new [] {
         "ServerUnsubscribeEventResponse|False|Sent by the server in response to a ClientUnsubscribeEventRequest message" }
     )]
     public class ClientUnsubscribeEventRequest : ClientMessageBase

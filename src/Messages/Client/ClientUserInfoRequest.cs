@@ -24,7 +24,7 @@ namespace RaldeNor.Model.Messages.Client
         /// <summary>
         /// When sending a request with an empty UserDisplayId, the client may specify a group moniker. This will cause the server to return a list of info about users of a personal group.
         /// </summary>
-        [Documentation(Description = "When sending a request for a personal group of users (such as a list of friends), the moniker of the group to request information about. Note: This value will be ignored if UniqueUserId is set.", AvailbleSince = "1.5")]
+        [Documentation(Description = "When sending a request for a personal group of users (such as a list of friends), the moniker of the group to request information about. Note: This value will be ignored if UniqueUserId is set.", AvailbleSince = API_V_1_5_STR)]
         public string GroupMoniker { get; set; }
 
         #region Serialization

@@ -9,19 +9,19 @@ using Version = RaldeNor.Model.CustomTypes.Version;
 
 namespace RaldeNor.Model.Messages.Client
 {
-    [Documentation(Description = "Sent by the client when requesting recent history of whispers to themselves.", AvailbleSince = "1.2", KnownResponses = new[]
+    [Documentation(Description = "Sent by the client when requesting recent history of whispers to themselves.", AvailbleSince = API_V_1_2_STR, KnownResponses = new[]
     {
       "ServerWhisperHistoryPagedResponse|false|Sent by the server in response to this request, containing the results"
     })]
     public class ClientWhisperHistoryPagedRequest : ClientMessageBase
     {
-        [Documentation(Description = "The unique user id identifying the user making the request. This value is deprecated, will be removed and will be ignored for the time being.", AvailbleSince = "0.6", IsRequired = false, IsDeprecated = true)]
+        [Documentation(Description = "The unique user id identifying the user making the request. This value is deprecated, will be removed and will be ignored for the time being.", AvailbleSince = API_V_0_6_STR, IsRequired = false, IsDeprecated = true)]
         public string UniqueUserId { get; set; }
 
-        [Documentation(Description = "If true, only new messages that have not yet been received will be returned. The value of this property only applies when MessageDirection is set to Received, otherwise it is ignored", IsRequired = false, AvailbleSince = "0.6")]
+        [Documentation(Description = "If true, only new messages that have not yet been received will be returned. The value of this property only applies when MessageDirection is set to Received, otherwise it is ignored", IsRequired = false, AvailbleSince = API_V_0_6_STR)]
         public bool NewMessagesOnly { get; set; }
 
-        [Documentation(Description = "When looking up older messages than the latest page, use this key from the previous lookup result to query the next page.", IsRequired = false, AvailbleSince = "1.2")]
+        [Documentation(Description = "When looking up older messages than the latest page, use this key from the previous lookup result to query the next page.", IsRequired = false, AvailbleSince = API_V_1_2_STR)]
         public Guid? PageKey { get; set; }
 
         [Documentation(Description = "Defines the direction of the messages to be returned. Default is Received, meaning messages sent to the user. Sent means messages sent by the user and All include both.", AvailbleSince = "1.4")]

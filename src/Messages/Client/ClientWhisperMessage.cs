@@ -20,10 +20,10 @@ namespace RaldeNor.Model.Messages.Client
 
         private int _messageMaxLength = 1024;
 
-        [Documentation(Description = "Metadata attached to the message. This is a list of key-value pairs and can be populated by the client and server side alike.", AvailbleSince = "1.3")]
+        [Documentation(Description = "Metadata attached to the message. This is a list of key-value pairs and can be populated by the client and server side alike.", AvailbleSince = API_V_1_3_STR)]
         public List<MetadataEntry> Metadata { get; set; } = new List<MetadataEntry>();
 
-        [Documentation(Description = "If set, the message will be scheduled to be sent at the specified time. The time is given in UTC and must be in the future. If not set, the message will be sent immediately.", AvailbleSince = "1.7")]
+        [Documentation(Description = "If set, the message will be scheduled to be sent at the specified time. The time is given in UTC and must be in the future. If not set, the message will be sent immediately.", AvailbleSince = API_V_1_7_STR)]
         public DateTime? ScheduleSendAt { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

@@ -7,10 +7,10 @@ using RaldeNor.Model.Enums;
 
 namespace RaldeNor.Model.Messages.Server
 {
-    [Documentation(Description = "Sent by the server in response to any message that has the parameter IsAckRequested set to true, confirming to the client that the message was received correctly.", AvailbleSince = "0.4")]
+    [Documentation(Description = "Sent by the server in response to any message that has the parameter IsAckRequested set to true, confirming to the client that the message was received correctly.", AvailbleSince = API_V_0_4_STR)]
     public class ServerAck : ServerResponseMessageBase
     {
-        [Documentation(Description = "The unique identifier of the message that was acknowledged. Value is deprecated and should not be used anymore; use property ResponseToMessageId instead.", IsDeprecated = true, AvailbleSince = "0.4")]
+        [Documentation(Description = "The unique identifier of the message that was acknowledged. Value is deprecated and should not be used anymore; use property ResponseToMessageId instead.", IsDeprecated = true, AvailbleSince = API_V_0_4_STR)]
         public Guid MessageId { get; set; }
         
         /// <summary>

@@ -6,10 +6,10 @@ using System.IO;
 
 namespace RaldeNor.Model.Messages.Server
 {
-    [Documentation(Description = "Sent by the server in response to a ClientChannelHistoryPagedRequest message, containing the requested channel history along with the next page key, if available.", AvailbleSince = "1.2")]
+    [Documentation(Description = "Sent by the server in response to a ClientChannelHistoryPagedRequest message, containing the requested channel history along with the next page key, if available.", AvailbleSince = API_V_1_2_STR)]
     public class ServerChannelHistoryPagedResponse : ServerChannelHistoryResponse
     {
-        [Documentation(Description = "Key for the next page in history enumeration, if available.", AvailbleSince = "1.2")]
+        [Documentation(Description = "Key for the next page in history enumeration, if available.", AvailbleSince = API_V_1_2_STR)]
         public Guid? NextPageKey { get; set; }
 
         /// <summary>

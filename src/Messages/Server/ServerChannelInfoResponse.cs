@@ -23,10 +23,10 @@ namespace RaldeNor.Model.Messages.Server
         [Documentation(Description = "The result page of the channel information (i.e the users list)", AvailbleSince = "0.3")]
         public int Page { get; set; }
 
-        [Documentation(Description = "A flag signifying if the channel info lookup was a success.", AvailbleSince = "1.3")]
+        [Documentation(Description = "A flag signifying if the channel info lookup was a success.", AvailbleSince = API_V_1_3_STR)]
         public bool Success { get; set; } = true;
 
-        [Documentation(Description = "If the channel info lookup was not successful, this field will contain the reason for the failure", AvailbleSince = "1.3")]
+        [Documentation(Description = "If the channel info lookup was not successful, this field will contain the reason for the failure", AvailbleSince = API_V_1_3_STR)]
         public string FailureReason { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

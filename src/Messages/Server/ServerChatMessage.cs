@@ -33,7 +33,7 @@ namespace RaldeNor.Model.Messages.Server
         [Documentation(Description = "Information about the user who sent the message")]
         public UserInfo FromUser { get; set; }
         
-        [Documentation(Description = "Metadata attached to the message. This is a list of key-value pairs and can be populated by the client and server side alike.", AvailbleSince = "1.7")]
+        [Documentation(Description = "Metadata attached to the message. This is a list of key-value pairs and can be populated by the client and server side alike.", AvailbleSince = API_V_1_7_STR)]
         public List<MetadataEntry> Metadata { get; set; } = new List<MetadataEntry>();
 
         protected override void SerializeInternal(BinaryWriter writer)

@@ -9,16 +9,16 @@ namespace RaldeNor.Model.Messages.Server
     /// On the wire the success flag comes before the ticket id, which is the reverse of the
     /// property order.
     /// </summary>
-    [Documentation(Description = "Sent by the serer in response to a ClientCreateSupportTicketRequest message, containing the result of the support ticket creation.", AvailbleSince = "1.0")]
+    [Documentation(Description = "Sent by the serer in response to a ClientCreateSupportTicketRequest message, containing the result of the support ticket creation.", AvailbleSince = API_V_1_0_STR)]
     public class ServerCreateSupportTicketResponse : MessageBase
     {
-        [Documentation(Description = "The support ticket id, if successful.", AvailbleSince = "1.0", IsRequired = false)]
+        [Documentation(Description = "The support ticket id, if successful.", AvailbleSince = API_V_1_0_STR, IsRequired = false)]
         public string SupportTicketId { get; set; }
 
-        [Documentation(Description = "A flag signifying if the support ticket creation was a success.", AvailbleSince = "1.0")]
+        [Documentation(Description = "A flag signifying if the support ticket creation was a success.", AvailbleSince = API_V_1_0_STR)]
         public bool Success { get; set; }
 
-        [Documentation(Description = "If the support ticket creation was not successful, this field will contain the reason for the failure", AvailbleSince = "1.0", IsRequired = false)]
+        [Documentation(Description = "If the support ticket creation was not successful, this field will contain the reason for the failure", AvailbleSince = API_V_1_0_STR, IsRequired = false)]
         public string FailureReason { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

@@ -8,13 +8,13 @@ namespace RaldeNor.Model.Messages.Server
     /// <summary>
     /// Writes only the success flag and failure reason, in that order, before the base fields.
     /// </summary>
-    [Documentation(Description = "Sent by the server in response to a ClientDeleteChannelRequest message, containing the result of the channel deletion.", AvailbleSince = "1.0")]
+    [Documentation(Description = "Sent by the server in response to a ClientDeleteChannelRequest message, containing the result of the channel deletion.", AvailbleSince = API_V_1_0_STR)]
     public class ServerDeleteChannelResponse : MessageBase
     {
-        [Documentation(Description = "A flag signifying if the channel deletion was a success.", AvailbleSince = "1.0")]
+        [Documentation(Description = "A flag signifying if the channel deletion was a success.", AvailbleSince = API_V_1_0_STR)]
         public bool Success { get; set; }
 
-        [Documentation(Description = "If deletion of the channel was not successful, this field will contain the reason for the failure", AvailbleSince = "1.0", IsRequired = false)]
+        [Documentation(Description = "If deletion of the channel was not successful, this field will contain the reason for the failure", AvailbleSince = API_V_1_0_STR, IsRequired = false)]
         public string FailureReason { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

@@ -8,16 +8,16 @@ namespace RaldeNor.Model.Messages.Server
     /// <summary>
     /// Order on the wire is success, failure reason, ticket id.
     /// </summary>
-    [Documentation(Description = "Sent by the serer in response to a ClientGetSupportTicketRequest message, indicating if getting the support ticket was a success. Provided success, communications included in the support ticket will follow separately via ServerSupportTicketMessage messages.", AvailbleSince = "1.0")]
+    [Documentation(Description = "Sent by the serer in response to a ClientGetSupportTicketRequest message, indicating if getting the support ticket was a success. Provided success, communications included in the support ticket will follow separately via ServerSupportTicketMessage messages.", AvailbleSince = API_V_1_0_STR)]
     public class ServerGetSupportTicketResponse : MessageBase
     {
-        [Documentation(Description = "A flag signifying if fetching the support ticket information was a success.", AvailbleSince = "1.0")]
+        [Documentation(Description = "A flag signifying if fetching the support ticket information was a success.", AvailbleSince = API_V_1_0_STR)]
         public bool Success { get; set; }
 
-        [Documentation(Description = "If fetching the support ticket information was not successful, this field will contain the reason for the failure", AvailbleSince = "1.0", IsRequired = false)]
+        [Documentation(Description = "If fetching the support ticket information was not successful, this field will contain the reason for the failure", AvailbleSince = API_V_1_0_STR, IsRequired = false)]
         public string FailureReason { get; set; }
 
-        [Documentation(Description = "The support ticket id, if successful.", AvailbleSince = "1.0", IsRequired = false)]
+        [Documentation(Description = "The support ticket id, if successful.", AvailbleSince = API_V_1_0_STR, IsRequired = false)]
         public string SupportTicketId { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

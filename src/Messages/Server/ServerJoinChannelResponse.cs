@@ -21,7 +21,7 @@ namespace RaldeNor.Model.Messages.Server
         [Documentation(Description = "If joining the channel succeeded, this contains information about the channel.")]
         public ChannelInfo ChannelInfo { get; set; }
 
-        [Documentation(Description = "If joining the channel succeeded, this indicates whether the user is silenced in the channel (read-only).", AvailbleSince = "0.6")]
+        [Documentation(Description = "If joining the channel succeeded, this indicates whether the user is silenced in the channel (read-only).", AvailbleSince = API_V_0_6_STR)]
         public bool IsSilenced { get; set; }
         
         protected override void SerializeInternal(BinaryWriter writer)

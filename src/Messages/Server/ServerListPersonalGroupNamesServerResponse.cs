@@ -9,7 +9,7 @@ namespace RaldeNor.Model.Messages.Server
     /// <summary>
     /// A 32-bit count comes first, then one null-safe string per group.
     /// </summary>
-    [Documentation(Description = "Sent by the server in response to a ClientListPersonalGroupNamesRequest message.", AvailbleSince = "1.5")]
+    [Documentation(Description = "Sent by the server in response to a ClientListPersonalGroupNamesRequest message.", AvailbleSince = API_V_1_5_STR)]
     public class ServerListPersonalGroupNamesServerResponse : ServerResponseMessageBase
     {
         [Documentation(Description = "A collection of monikers designating the groups the user owns.")]

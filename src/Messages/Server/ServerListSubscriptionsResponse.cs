@@ -8,7 +8,7 @@ namespace RaldeNor.Model.Messages.Server
     /// <summary>
     /// Count-prefixed list; each subject writes its own fields.
     /// </summary>
-    [Documentation(Description = "Sent by the server in response to a ClientListSubscriptionsRequest message.", AvailbleSince = "1.5")]
+    [Documentation(Description = "Sent by the server in response to a ClientListSubscriptionsRequest message.", AvailbleSince = API_V_1_5_STR)]
     public class ServerListSubscriptionsResponse : ServerResponseMessageBase
     {
         [Documentation(Description = "For users, this is the Display Id. For groups, this is the Group Moniker. For channels, this is the Channel Name.")]

@@ -18,7 +18,7 @@ namespace RaldeNor.Model.Messages.Server
         [Documentation(Description = "If there was a failure in processing, or as a generic status indicating what updates were made, this field may provide additional information.")]
         public string FailureReason { get; set; }
 
-        [Documentation(Description = "A flag signifying if the request triggering this response was successful or not.", AvailbleSince = "1.5")]
+        [Documentation(Description = "A flag signifying if the request triggering this response was successful or not.", AvailbleSince = API_V_1_5_STR)]
         public bool Success { get; set; } = true;
 
         protected override void SerializeInternal(BinaryWriter writer)

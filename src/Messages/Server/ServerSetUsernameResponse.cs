@@ -18,10 +18,10 @@ namespace RaldeNor.Model.Messages.Server
         [Documentation(Description = "If setting a new username was not successful, this field will contain the reason for the failure", IsRequired = false)]
         public string Reason { get; set; }
 
-        [Documentation(Description = "The new username. If the request was successful, this field will contain the requested username - otherwise it will be empty.", AvailbleSince = "0.6", IsRequired = false)]
+        [Documentation(Description = "The new username. If the request was successful, this field will contain the requested username - otherwise it will be empty.", AvailbleSince = API_V_0_6_STR, IsRequired = false)]
         public string Username { get; set; }
 
-        [Documentation(Description = "The new DisplayId. If the request was successful, this field will contain the newly generated DisplayId - otherwise it will be empty.", AvailbleSince = "0.6", IsRequired = false)]
+        [Documentation(Description = "The new DisplayId. If the request was successful, this field will contain the newly generated DisplayId - otherwise it will be empty.", AvailbleSince = API_V_0_6_STR, IsRequired = false)]
         public string DisplayId { get; set; }
 
         protected override void SerializeInternal(BinaryWriter writer)

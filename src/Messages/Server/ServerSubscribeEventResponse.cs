@@ -9,7 +9,7 @@ namespace RaldeNor.Model.Messages.Server
     /// Reason is written before the base fields, so the wire has two reason strings: this one, then
     /// the base FailureReason.
     /// </summary>
-    [Documentation(Description = "Sent by the server in response to a ClientSubscribeEventRequest message, indicating whether the subscription was successful.", AvailbleSince = "1.5")]
+    [Documentation(Description = "Sent by the server in response to a ClientSubscribeEventRequest message, indicating whether the subscription was successful.", AvailbleSince = API_V_1_5_STR)]
     public class ServerSubscribeEventResponse : ServerResponseMessageBase
     {
         [Documentation(Description = "If there was a failure in subscribing to events, or as a generic status indicating what updates were made, this field may provide additional information.")]
