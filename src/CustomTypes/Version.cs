@@ -81,8 +81,7 @@ namespace RaldeNor.Model.CustomTypes
         /// </summary>
         public static bool operator >(Version self, string otherStr)
         {
-            Version other = new Version(otherStr);
-            return self > other;
+            return self > new Version(otherStr);
         }
 
         public static bool operator <(Version self, Version other)
@@ -103,8 +102,7 @@ namespace RaldeNor.Model.CustomTypes
         }
         public static bool operator <(Version self, string otherStr)
         {
-            Version other = new Version(otherStr);
-            return self < other;
+            return self < new Version(otherStr);
         }
 
         public static bool operator >=(Version self, Version other)
@@ -129,8 +127,7 @@ namespace RaldeNor.Model.CustomTypes
         }
         public static bool operator >=(Version self, string otherStr)
         {
-            Version other = new Version(otherStr);
-            return self >= other;
+            return self >= new Version(otherStr);
         }
 
         public static bool operator <=(Version self, Version other)
@@ -155,8 +152,7 @@ namespace RaldeNor.Model.CustomTypes
         }
         public static bool operator <=(Version self, string otherStr)
         {
-            Version other = new Version(otherStr);
-            return self <= other;
+            return self <= new Version(otherStr);
         }
 
         public static bool operator ==(Version self, Version other)
@@ -172,8 +168,7 @@ namespace RaldeNor.Model.CustomTypes
         }
         public static bool operator ==(Version self, string otherStr)
         {
-            Version other = new Version(otherStr);
-            return self == other;
+            return self == new Version(otherStr);
         }
         public static bool operator !=(Version self, Version other)
         {
@@ -181,8 +176,7 @@ namespace RaldeNor.Model.CustomTypes
         }
         public static bool operator !=(Version self, string otherStr)
         {
-            Version other = new Version(otherStr);
-            return !(self == other);
+            return !(self == new Version(otherStr));
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace RaldeNor.Extensions
         {
             var int32Value = reader.ReadInt32();
 
-            if (!Enum.IsDefined(typeof(E), int32Value) && !Enum.IsDefined(typeof(E), (E)Enum.ToObject(typeof(E), int32Value)))
+            if (!Enum.IsDefined(typeof(E), int32Value) && !Enum.IsDefined(typeof(E), Enum.ToObject(typeof(E), int32Value)))
             {
                 return default;
             }
